@@ -51,8 +51,7 @@ namespace AvatarQuiz
             catch (Exception exception)
             {
                 IMessageDisplay messageDisplay = (IMessageDisplay)game.Services.GetService(typeof(IMessageDisplay));
-                // TODO Resources
-                messageDisplay.ShowMessage("Unable to join the session: {0}", exception.Message);
+                messageDisplay.ShowMessage(Resources.JoinSessionFailed, exception.Message);
             }
 
             LoadingScreen.Load(screenManager, false, null, new BackgroundScreen(), new MainMenuScreen());

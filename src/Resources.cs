@@ -75,6 +75,7 @@ namespace AvatarQuiz
 
         public const string ErrorTitle = "Sorry, an error has occurred:";
         public const string ErrorExit = "Press B or Back to exit";
+        public const string JoinSessionFailed = "Unable to join the session: {0}";
 
         #endregion
     }//class

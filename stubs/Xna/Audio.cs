@@ -4,69 +4,54 @@ using System;
 
 namespace Microsoft.Xna.Framework.Audio
 {
-    public enum AudioStopOptions { AsAuthored, Immediate }
-
-    public class AudioEngine : IDisposable
+    public class AudioEngine
     {
         public AudioEngine(string settingsFile) { }
-        public AudioCategory GetCategory(string name) { return new AudioCategory(name); }
-        public void Update() { }
-        public void Dispose() { }
+        public AudioCategory GetCategory(string name) { return new AudioCategory(); }
     }
 
     public struct AudioCategory
     {
-        string name;
-        internal AudioCategory(string name) { this.name = name; }
-        public string Name { get { return name; } }
         public void SetVolume(float volume) { }
     }
 
-    public class WaveBank : IDisposable
+    public class WaveBank
     {
         public WaveBank(AudioEngine audioEngine, string nonStreamingWaveBankFilename) { }
-        public void Dispose() { }
     }
 
-    public class SoundBank : IDisposable
+    public class SoundBank
     {
         public SoundBank(AudioEngine audioEngine, string filename) { }
         public Cue GetCue(string name) { return new Cue(name); }
         public void PlayCue(string name) { StandIn.Sound(name); }
-        public void Dispose() { }
     }
 
     /// <summary>Prepared until the first Play; Play leaves it stopped; Play on a stopped cue plays it again.</summary>
-    public class Cue : IDisposable
+    public class Cue
     {
         string name;
         bool played;
         internal Cue(string name) { this.name = name; }
-        public string Name { get { return name; } }
         public bool IsPrepared { get { return !played; } }
         public bool IsPlaying { get { return false; } }
         public bool IsPaused { get { return false; } }
         public bool IsStopped { get { return played; } }
-        public bool IsDisposed { get; private set; }
         public void Play() { played = true; StandIn.Sound(name); }
         public void Pause() { }
         public void Resume() { }
-        public void Stop(AudioStopOptions options) { played = true; }
-        public void Dispose() { IsDisposed = true; }
     }
 
-    public class SoundEffect : IDisposable
+    public class SoundEffect
     {
         internal SoundEffect(string name) { Name = name; }
         public string Name { get; private set; }
         public SoundEffectInstance Play() { StandIn.Sound(Name); return new SoundEffectInstance(); }
-        public void Dispose() { }
     }
 
     /// <summary>Stopped at once: the sound played for no time.</summary>
-    public sealed class SoundEffectInstance : IDisposable
+    public sealed class SoundEffectInstance
     {
         internal SoundEffectInstance() { }
-        public void Dispose() { }
     }
 }

@@ -12,15 +12,12 @@ namespace Microsoft.Xna.Framework.Content
         /// <summary>Width and height of every placeholder texture.</summary>
         internal const int TextureSize = 64;
         Dictionary<string, object> loaded = new Dictionary<string, object>();
-        IServiceProvider serviceProvider;
         public ContentManager(IServiceProvider serviceProvider) : this(serviceProvider, "") { }
         public ContentManager(IServiceProvider serviceProvider, string rootDirectory)
         {
-            this.serviceProvider = serviceProvider;
             RootDirectory = rootDirectory;
         }
         public string RootDirectory { get; set; }
-        public IServiceProvider ServiceProvider { get { return serviceProvider; } }
 
         /// <summary>The same asset name gives the same object until Unload, as in XNA.</summary>
         public virtual T Load<T>(string assetName)

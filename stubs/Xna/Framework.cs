@@ -200,7 +200,7 @@ namespace Microsoft.Xna.Framework
     }
 
     /// <summary>Makes the stand-in's 1280x720 device and offers it to the game as its graphics service.</summary>
-    public class GraphicsDeviceManager : IGraphicsDeviceService, IDisposable
+    public class GraphicsDeviceManager : IGraphicsDeviceService
     {
         GraphicsDevice device = new GraphicsDevice(1280, 720);
         public GraphicsDeviceManager(Game game) { game.Services.AddService(typeof(IGraphicsDeviceService), this); }
@@ -210,6 +210,5 @@ namespace Microsoft.Xna.Framework
         public int PreferredBackBufferHeight { get { return height; } set { height = value; } }
         public bool PreferMultiSampling { get; set; }
         public void ApplyChanges() { device.Resize(width, height); }
-        public void Dispose() { }
     }
 }

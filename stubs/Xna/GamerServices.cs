@@ -145,10 +145,6 @@ namespace Microsoft.Xna.Framework.GamerServices
             if (callback != null) callback(result);
             return result;
         }
-        public static IAsyncResult BeginShowStorageDeviceSelector(PlayerIndex player, AsyncCallback callback, object state)
-        {
-            return BeginShowStorageDeviceSelector(callback, state);
-        }
         public static StorageDevice EndShowStorageDeviceSelector(IAsyncResult result) { return new StorageDevice(); }
 
         sealed class Completed : IAsyncResult
@@ -207,7 +203,7 @@ namespace Microsoft.Xna.Framework.GamerServices
     public struct AvatarExpression { }
 
     /// <summary>Loaded at once; drawing does nothing.</summary>
-    public class AvatarRenderer : IDisposable
+    public class AvatarRenderer
     {
         public AvatarRenderer(AvatarDescription avatarDescription) : this(avatarDescription, true) { }
         public AvatarRenderer(AvatarDescription avatarDescription, bool useLoadingEffect) { World = View = Projection = Matrix.Identity; }
@@ -215,13 +211,11 @@ namespace Microsoft.Xna.Framework.GamerServices
         public Matrix View { get; set; }
         public Matrix Projection { get; set; }
         public bool IsLoaded { get { return true; } }
-        public bool IsDisposed { get; private set; }
         public void Draw(IList<Matrix> bones, AvatarExpression expression) { }
-        public void Dispose() { IsDisposed = true; }
     }
 
     /// <summary>Update moves CurrentPosition on and loops over a fixed Length; the 71 bones stay identity.</summary>
-    public class AvatarAnimation : IDisposable
+    public class AvatarAnimation
     {
         static readonly ReadOnlyCollection<Matrix> bones = new ReadOnlyCollection<Matrix>(Identity71());
         static Matrix[] Identity71()
@@ -242,6 +236,5 @@ namespace Microsoft.Xna.Framework.GamerServices
             if (loop) position = TimeSpan.FromTicks(position.Ticks % Length.Ticks);
             else if (position > Length) position = Length;
         }
-        public void Dispose() { }
     }
 }

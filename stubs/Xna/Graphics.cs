@@ -3,13 +3,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Text;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
-    public enum SurfaceFormat { Unknown = -1, Color = 1, Bgr32 = 2, Bgra1010102 = 3, Rgba32 = 4, Rgb32 = 5 }
+    public enum SurfaceFormat { Unknown = -1, Color = 1 }
     public enum MultiSampleType { None = 0, NonMaskable = 1, TwoSamples = 2, FourSamples = 4 }
-    public enum DepthFormat { Unknown = -1, Depth24Stencil8 = 48, Depth24Stencil8Single = 49, Depth24 = 51, Depth16 = 54 }
+    public enum DepthFormat { Unknown = -1, Depth24Stencil8 = 48, Depth24Stencil8Single = 49 }
     [Flags] public enum ClearOptions { Target = 1, DepthBuffer = 2, Stencil = 4 }
     public enum Blend { Zero = 1, One = 2, SourceColor = 4, InverseSourceColor = 8, SourceAlpha = 16, InverseSourceAlpha = 32, DestinationAlpha = 64, InverseDestinationAlpha = 128 }
     public enum SpriteBlendMode { None, AlphaBlend, Additive }
@@ -19,7 +18,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public interface IGraphicsDeviceService { GraphicsDevice GraphicsDevice { get; } }
 
-    [Serializable]
     public struct Viewport
     {
         public int X, Y, Width, Height;
@@ -30,8 +28,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class PresentationParameters
     {
-        public int BackBufferWidth { get; set; }
-        public int BackBufferHeight { get; set; }
         public MultiSampleType MultiSampleType { get; set; }
         public int MultiSampleQuality { get; set; }
     }
@@ -49,19 +45,16 @@ namespace Microsoft.Xna.Framework.Graphics
         public Blend DestinationBlend { get; set; }
     }
 
-    public class GraphicsDevice : IDisposable
+    public class GraphicsDevice
     {
         Viewport viewport;
         PresentationParameters pp = new PresentationParameters();
         DisplayMode mode = new DisplayMode();
         RenderState renderState = new RenderState();
-        RenderTarget2D[] targets = new RenderTarget2D[4];
         internal GraphicsDevice(int width, int height) { Resize(width, height); }
         internal void Resize(int width, int height)
         {
             viewport = new Viewport { Width = width, Height = height };
-            pp.BackBufferWidth = width;
-            pp.BackBufferHeight = height;
             DepthStencilBuffer = new DepthStencilBuffer(this, width, height, DepthFormat.Depth24Stencil8, MultiSampleType.None, 0);
         }
         public Viewport Viewport { get { return viewport; } set { viewport = value; } }
@@ -69,52 +62,41 @@ namespace Microsoft.Xna.Framework.Graphics
         public DisplayMode DisplayMode { get { return mode; } }
         public RenderState RenderState { get { return renderState; } }
         public DepthStencilBuffer DepthStencilBuffer { get; set; }
-        public void SetRenderTarget(int renderTargetIndex, RenderTarget2D renderTarget) { targets[renderTargetIndex] = renderTarget; }
+        public void SetRenderTarget(int renderTargetIndex, RenderTarget2D renderTarget) { }
         public void Clear(Color color) { }
         public void Clear(ClearOptions options, Color color, float depth, int stencil) { }
-        public void Dispose() { }
     }
 
-    public class Texture2D : IDisposable
+    public class Texture2D
     {
         int width, height;
         internal Texture2D(int width, int height) { this.width = width; this.height = height; }
         public int Width { get { return width; } }
         public int Height { get { return height; } }
-        public void Dispose() { }
     }
 
-    public class RenderTarget2D : IDisposable
+    public class RenderTarget2D
     {
         Texture2D texture;
         public RenderTarget2D(GraphicsDevice graphicsDevice, int width, int height, int numberLevels, SurfaceFormat format,
             MultiSampleType multiSampleType, int multiSampleQuality)
         {
             texture = new Texture2D(width, height);
-            Format = format; MultiSampleType = multiSampleType; MultiSampleQuality = multiSampleQuality;
         }
         public int Width { get { return texture.Width; } }
         public int Height { get { return texture.Height; } }
-        public SurfaceFormat Format { get; private set; }
-        public MultiSampleType MultiSampleType { get; private set; }
-        public int MultiSampleQuality { get; private set; }
         public Texture2D GetTexture() { return texture; }
-        public void Dispose() { }
     }
 
-    public class DepthStencilBuffer : IDisposable
+    public class DepthStencilBuffer
     {
         public DepthStencilBuffer(GraphicsDevice graphicsDevice, int width, int height, DepthFormat format,
             MultiSampleType multiSampleType, int multiSampleQuality)
         {
-            Width = width; Height = height; Format = format; MultiSampleType = multiSampleType; MultiSampleQuality = multiSampleQuality;
+            MultiSampleType = multiSampleType; MultiSampleQuality = multiSampleQuality;
         }
-        public int Width { get; private set; }
-        public int Height { get; private set; }
-        public DepthFormat Format { get; private set; }
         public MultiSampleType MultiSampleType { get; private set; }
         public int MultiSampleQuality { get; private set; }
-        public void Dispose() { }
     }
 
     /// <summary>Fixed width per character and fixed line height.</summary>
@@ -131,14 +113,11 @@ namespace Microsoft.Xna.Framework.Graphics
             foreach (string line in lines) longest = Math.Max(longest, line.Length);
             return new Vector2(longest * CharWidth, lines.Length * LineSpacing);
         }
-        public Vector2 MeasureString(StringBuilder text) { return MeasureString(text.ToString()); }
     }
 
-    public class SpriteBatch : IDisposable
+    public class SpriteBatch
     {
-        GraphicsDevice device;
-        public SpriteBatch(GraphicsDevice graphicsDevice) { device = graphicsDevice; }
-        public GraphicsDevice GraphicsDevice { get { return device; } }
+        public SpriteBatch(GraphicsDevice graphicsDevice) { }
         public void Begin() { }
         public void Begin(SpriteBlendMode blendMode) { }
         public void Begin(SpriteBlendMode blendMode, SpriteSortMode sortMode, SaveStateMode stateMode) { }
@@ -168,13 +147,9 @@ namespace Microsoft.Xna.Framework.Graphics
         {
             StandIn.AddText(spriteFont, text, position - origin * scale, scale);
         }
-        public void Dispose() { }
     }
 
-    public class Effect : IDisposable
-    {
-        public void Dispose() { }
-    }
+    public class Effect { }
 
     public class BasicEffect : Effect
     {
@@ -182,19 +157,13 @@ namespace Microsoft.Xna.Framework.Graphics
         public Matrix View { get; set; }
         public Matrix Projection { get; set; }
         public Texture2D Texture { get; set; }
-        public bool TextureEnabled { get; set; }
-        public bool LightingEnabled { get; set; }
-        public float Alpha { get; set; }
-        public Vector3 DiffuseColor { get; set; }
-        public void EnableDefaultLighting() { LightingEnabled = true; }
+        public void EnableDefaultLighting() { }
     }
 
     public sealed class ModelBone
     {
-        internal ModelBone(int index, ModelBone parent) { Index = index; Parent = parent; Transform = Matrix.Identity; }
+        internal ModelBone(int index) { Index = index; }
         public int Index { get; private set; }
-        public ModelBone Parent { get; private set; }
-        public Matrix Transform { get; set; }
     }
 
     public sealed class ModelBoneCollection : ReadOnlyCollection<ModelBone> { internal ModelBoneCollection(IList<ModelBone> list) : base(list) { } }
@@ -220,19 +189,14 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         internal Model()
         {
-            ModelBone root = new ModelBone(0, null);
-            BasicEffect effect = new BasicEffect { Texture = new Texture2D(Content.ContentManager.TextureSize, Content.ContentManager.TextureSize), TextureEnabled = true, Alpha = 1f, DiffuseColor = Vector3.One, World = Matrix.Identity, View = Matrix.Identity, Projection = Matrix.Identity };
+            ModelBone root = new ModelBone(0);
+            BasicEffect effect = new BasicEffect { Texture = new Texture2D(Content.ContentManager.TextureSize, Content.ContentManager.TextureSize) };
             Bones = new ModelBoneCollection(new ModelBone[] { root });
             Meshes = new ModelMeshCollection(new ModelMesh[] { new ModelMesh(root, effect) });
         }
         public ModelBoneCollection Bones { get; private set; }
         public ModelMeshCollection Meshes { get; private set; }
-        public ModelBone Root { get { return Bones[0]; } }
-        public void CopyAbsoluteBoneTransformsTo(Matrix[] destinationBoneTransforms)
-        {
-            for (int i = 0; i < Bones.Count; i++)
-                destinationBoneTransforms[i] = Bones[i].Parent == null ? Bones[i].Transform
-                    : Bones[i].Transform * destinationBoneTransforms[Bones[i].Parent.Index];
-        }
+        /// <summary>The one bone is the root, with an identity transform.</summary>
+        public void CopyAbsoluteBoneTransformsTo(Matrix[] destinationBoneTransforms) { destinationBoneTransforms[0] = Matrix.Identity; }
     }
 }

@@ -7,13 +7,12 @@ namespace Microsoft.Xna.Framework
 {
     public static class MathHelper
     {
-        public const float Pi = (float)Math.PI, TwoPi = (float)(Math.PI * 2), PiOver2 = (float)(Math.PI / 2), PiOver4 = (float)(Math.PI / 4);
+        public const float Pi = (float)Math.PI, TwoPi = (float)(Math.PI * 2);
         public static float ToRadians(float degrees) { return (float)(degrees * (Math.PI / 180.0)); }
         public static float Clamp(float value, float min, float max) { return value > max ? max : (value < min ? min : value); }
         public static float Lerp(float value1, float value2, float amount) { return value1 + (value2 - value1) * amount; }
     }
 
-    [Serializable]
     public struct Rectangle
     {
         public int X, Y, Width, Height;
@@ -22,7 +21,6 @@ namespace Microsoft.Xna.Framework
         public int Right { get { return X + Width; } }
         public int Top { get { return Y; } }
         public int Bottom { get { return Y + Height; } }
-        public bool Contains(int x, int y) { return X <= x && x < X + Width && Y <= y && y < Y + Height; }
         public static bool operator ==(Rectangle a, Rectangle b) { return a.X == b.X && a.Y == b.Y && a.Width == b.Width && a.Height == b.Height; }
         public static bool operator !=(Rectangle a, Rectangle b) { return !(a == b); }
         public override bool Equals(object obj) { return obj is Rectangle && this == (Rectangle)obj; }
@@ -30,7 +28,6 @@ namespace Microsoft.Xna.Framework
         public override string ToString() { return "{X:" + X + " Y:" + Y + " Width:" + Width + " Height:" + Height + "}"; }
     }
 
-    [Serializable]
     public struct Vector2
     {
         public float X, Y;
@@ -39,11 +36,9 @@ namespace Microsoft.Xna.Framework
         public static Vector2 Zero { get { return new Vector2(); } }
         public static Vector2 One { get { return new Vector2(1f); } }
         public float Length() { return (float)Math.Sqrt(X * X + Y * Y); }
-        public float LengthSquared() { return X * X + Y * Y; }
         public void Normalize() { this = Normalize(this); }
         public static Vector2 Normalize(Vector2 value) { return value / value.Length(); }
         public static float Distance(Vector2 value1, Vector2 value2) { return (value1 - value2).Length(); }
-        public static float Dot(Vector2 value1, Vector2 value2) { return value1.X * value2.X + value1.Y * value2.Y; }
         public static Vector2 Lerp(Vector2 value1, Vector2 value2, float amount) { return value1 + (value2 - value1) * amount; }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.X + b.X, a.Y + b.Y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.X - b.X, a.Y - b.Y); }
@@ -59,7 +54,6 @@ namespace Microsoft.Xna.Framework
         public override string ToString() { return "{X:" + X + " Y:" + Y + "}"; }
     }
 
-    [Serializable]
     public struct Vector3
     {
         public float X, Y, Z;
@@ -72,14 +66,10 @@ namespace Microsoft.Xna.Framework
         internal N.Vector3 Num { get { return new N.Vector3(X, Y, Z); } }
         internal static Vector3 From(N.Vector3 v) { return new Vector3(v.X, v.Y, v.Z); }
         public float Length() { return (float)Math.Sqrt(X * X + Y * Y + Z * Z); }
-        public float LengthSquared() { return X * X + Y * Y + Z * Z; }
         public void Normalize() { this = Normalize(this); }
         public static Vector3 Normalize(Vector3 value) { return value / value.Length(); }
         public static float Distance(Vector3 value1, Vector3 value2) { return (value1 - value2).Length(); }
-        public static float Dot(Vector3 a, Vector3 b) { return a.X * b.X + a.Y * b.Y + a.Z * b.Z; }
-        public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X); }
         public static Vector3 Lerp(Vector3 value1, Vector3 value2, float amount) { return value1 + (value2 - value1) * amount; }
-        public static Vector3 Transform(Vector3 position, Matrix matrix) { return From(N.Vector3.Transform(position.Num, matrix.ToNumerics())); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.X, -a.Y, -a.Z); }
@@ -95,7 +85,6 @@ namespace Microsoft.Xna.Framework
     }
 
     /// <summary>Row-vector matrix as XNA defines it; System.Numerics.Matrix4x4 (same convention) does the work.</summary>
-    [Serializable]
     public struct Matrix
     {
         public float M11, M12, M13, M14, M21, M22, M23, M24, M31, M32, M33, M34, M41, M42, M43, M44;
@@ -138,7 +127,6 @@ namespace Microsoft.Xna.Framework
         public override int GetHashCode() { return ToNumerics().GetHashCode(); }
     }
 
-    [Serializable]
     public struct BoundingSphere
     {
         public Vector3 Center;
@@ -158,7 +146,6 @@ namespace Microsoft.Xna.Framework.Graphics.PackedVector
 namespace Microsoft.Xna.Framework.Graphics
 {
     /// <summary>XNA 3.1 color: A, R, G, B packed into a uint as 0xAARRGGBB.</summary>
-    [Serializable]
     public struct Color : IPackedVector<uint>
     {
         uint packed;
