@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using AvatarQuiz;
 using Microsoft.Xna.Framework;
@@ -48,10 +47,13 @@ namespace AvatarQuiz.Tests
             return h.Top<LocalMultiplayer>();
         }
 
-        /// <summary>Waits for the "press A for the next question" prompt, presses A and waits until question q's answers open.</summary>
+        /// <summary>The "Press A for the first / next / last question" prompt is shown.</summary>
+        static bool Prompt(Harness h) { return h.Screen.Contains(" question"); }
+
+        /// <summary>Waits for the prompt, presses A and waits until question q's answers open.</summary>
         static void NextQuestion(Harness h, LocalMultiplayer lm, int q)
         {
-            h.Until(() => h.Screen.Contains(" question"), 90);
+            h.Until(() => Prompt(h), 90);
             StandIn.Sounds.Clear();
             h.Press(Buttons.A);
             h.Until(() => Harness.Field<int>(lm, "currentQuestionNumber") == q && TimeLeft(lm) < 14);
@@ -68,7 +70,7 @@ namespace AvatarQuiz.Tests
                 List<AvatarDude> ai = Harness.Field<List<AvatarDude>>(lm, "aiPlayers");
                 Assert.Equal(3, ai.Count);
                 ai[0].AILevel = 100;
-                // Seconds left at lock-in: right answer; negative: wrong one; 0: none.
+                // Seconds left at lock-in of a right answer; negative: a wrong one; 0: no answer.
                 int[] plan = { 12, 10, 8, 13, 11, -9, 0, 12, 10, 8 };
                 List<int> asked = new List<int>();
                 for (int q = 1; q <= 10; q++)
@@ -131,7 +133,7 @@ namespace AvatarQuiz.Tests
                     {
                         if (advertAt == 0 && Harness.Field<object>(lm, "currentCameraOn").ToString() == "Advert")
                             advertAt = Harness.Field<int>(lm, "currentQuestionNumber");
-                        return h.Screen.Contains(" question");
+                        return Prompt(h);
                     }, 90);
                     if (q == 11) Assert.Equal(adverts, StandIn.Sounds.Contains("sponsor"));
                     NextQuestion(h, lm, q);
