@@ -20,14 +20,5 @@ namespace AvatarQuiz
             Lines[2] = new Rectangle(vp.X, vp.Y + vp.Height / 3, vp.Width, 1);
             Lines[3] = new Rectangle(vp.X, vp.Y + vp.Height * 2 / 3, vp.Width, 1);
         }//function
-
-        /// <summary>
-        /// Draws the lines with the given texture. The caller has called Begin.
-        /// </summary>
-        public void Draw(SpriteBatch spriteBatch, Texture2D texture)
-        {
-            foreach (Rectangle line in Lines)
-                spriteBatch.Draw(texture, line, Color.White);
-        }//function
     }//class
 }//namespace

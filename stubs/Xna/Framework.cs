@@ -13,20 +13,13 @@ namespace Microsoft.Xna.Framework
 
     public class GameTime
     {
-        TimeSpan totalReal, elapsedReal, totalGame, elapsedGame;
-        bool slow;
-        public GameTime() { }
+        TimeSpan totalGame, elapsedGame;
         public GameTime(TimeSpan totalRealTime, TimeSpan elapsedRealTime, TimeSpan totalGameTime, TimeSpan elapsedGameTime)
-            : this(totalRealTime, elapsedRealTime, totalGameTime, elapsedGameTime, false) { }
-        public GameTime(TimeSpan totalRealTime, TimeSpan elapsedRealTime, TimeSpan totalGameTime, TimeSpan elapsedGameTime, bool isRunningSlowly)
         {
-            totalReal = totalRealTime; elapsedReal = elapsedRealTime; totalGame = totalGameTime; elapsedGame = elapsedGameTime; slow = isRunningSlowly;
+            totalGame = totalGameTime; elapsedGame = elapsedGameTime;
         }
-        public TimeSpan TotalRealTime { get { return totalReal; } }
-        public TimeSpan ElapsedRealTime { get { return elapsedReal; } }
         public TimeSpan TotalGameTime { get { return totalGame; } }
         public TimeSpan ElapsedGameTime { get { return elapsedGame; } }
-        public bool IsRunningSlowly { get { return slow; } }
     }
 
     public interface IGameComponent { void Initialize(); }
@@ -115,7 +108,6 @@ namespace Microsoft.Xna.Framework
         bool exiting;
         TimeSpan totalGame;
         Stopwatch clock = Stopwatch.StartNew();
-        TimeSpan lastReal;
 
         public Game()
         {
@@ -135,7 +127,8 @@ namespace Microsoft.Xna.Framework
             }
         }
         public void Exit() { exiting = true; }
-        public void ResetElapsedTime() { lastReal = clock.Elapsed; }
+        /// <summary>Nothing to do: frames are fixed, and Run never tries to catch up on a long frame.</summary>
+        public void ResetElapsedTime() { }
 
         public void Run()
         {
@@ -157,10 +150,8 @@ namespace Microsoft.Xna.Framework
         {
             if (!initialized) Initialize();
             StandIn.BeginFrame();
-            TimeSpan now = clock.Elapsed;
             totalGame += frame;
-            GameTime time = new GameTime(now, now - lastReal, totalGame, frame);
-            lastReal = now;
+            GameTime time = new GameTime(clock.Elapsed, frame, totalGame, frame);
             Update(time);
             Draw(time);
             StandIn.EndFrame();

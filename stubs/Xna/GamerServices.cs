@@ -1,6 +1,7 @@
 // Stand-in for XNA Framework 3.1: gamer services (sign-in, Guide, avatars). Nobody is signed in at start;
-// Guide.ShowSignIn signs a Gold gamer "Player N" in on the lowest free pad N. Sign-ins and sign-outs take effect,
-// with their events, at the next GamerServicesComponent update, as XNA's dispatcher does.
+// Guide.ShowSignIn signs a Gold gamer "Player N" in on the lowest free pad N, with a valid avatar (male on pads
+// 1 and 3, female on 2 and 4). Sign-ins and sign-outs take effect, with their events, at the next
+// GamerServicesComponent update, as XNA's dispatcher does.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -37,7 +38,6 @@ namespace Microsoft.Xna.Framework.GamerServices
         public object Tag { get; set; }
         public static SignedInGamerCollection SignedInGamers { get { return SignedInGamer.collection; } }
         public GamerProfile GetProfile() { return profile; }
-        public override string ToString() { return gamertag; }
     }
 
     public sealed class SignedInGamer : Gamer

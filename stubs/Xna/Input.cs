@@ -41,16 +41,8 @@ namespace Microsoft.Xna.Framework.Input
         }
     }
 
-    public enum Keys
-    {
-        None = 0, Back = 8, Tab = 9, Enter = 13, Pause = 19, Escape = 27, Space = 32, PageUp = 33, PageDown = 34,
-        End = 35, Home = 36, Left = 37, Up = 38, Right = 39, Down = 40, Delete = 46,
-        A = 65, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
-    }
-
     public struct KeyboardState
     {
-        public bool IsKeyDown(Keys key) { return false; }
     }
 
     public static class Keyboard

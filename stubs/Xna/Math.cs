@@ -17,9 +17,6 @@ namespace Microsoft.Xna.Framework
     {
         public int X, Y, Width, Height;
         public Rectangle(int x, int y, int width, int height) { X = x; Y = y; Width = width; Height = height; }
-        public int Left { get { return X; } }
-        public int Right { get { return X + Width; } }
-        public int Top { get { return Y; } }
         public int Bottom { get { return Y + Height; } }
         public static bool operator ==(Rectangle a, Rectangle b) { return a.X == b.X && a.Y == b.Y && a.Width == b.Width && a.Height == b.Height; }
         public static bool operator !=(Rectangle a, Rectangle b) { return !(a == b); }
@@ -35,11 +32,6 @@ namespace Microsoft.Xna.Framework
         public Vector2(float value) { X = Y = value; }
         public static Vector2 Zero { get { return new Vector2(); } }
         public static Vector2 One { get { return new Vector2(1f); } }
-        public float Length() { return (float)Math.Sqrt(X * X + Y * Y); }
-        public void Normalize() { this = Normalize(this); }
-        public static Vector2 Normalize(Vector2 value) { return value / value.Length(); }
-        public static float Distance(Vector2 value1, Vector2 value2) { return (value1 - value2).Length(); }
-        public static Vector2 Lerp(Vector2 value1, Vector2 value2, float amount) { return value1 + (value2 - value1) * amount; }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.X + b.X, a.Y + b.Y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.X - b.X, a.Y - b.Y); }
         public static Vector2 operator -(Vector2 a) { return new Vector2(-a.X, -a.Y); }
@@ -61,7 +53,6 @@ namespace Microsoft.Xna.Framework
         public Vector3(float value) { X = Y = Z = value; }
         public Vector3(Vector2 value, float z) { X = value.X; Y = value.Y; Z = z; }
         public static Vector3 Zero { get { return new Vector3(); } }
-        public static Vector3 One { get { return new Vector3(1f); } }
         public static Vector3 Up { get { return new Vector3(0f, 1f, 0f); } }
         internal N.Vector3 Num { get { return new N.Vector3(X, Y, Z); } }
         internal static Vector3 From(N.Vector3 v) { return new Vector3(v.X, v.Y, v.Z); }
@@ -69,7 +60,6 @@ namespace Microsoft.Xna.Framework
         public void Normalize() { this = Normalize(this); }
         public static Vector3 Normalize(Vector3 value) { return value / value.Length(); }
         public static float Distance(Vector3 value1, Vector3 value2) { return (value1 - value2).Length(); }
-        public static Vector3 Lerp(Vector3 value1, Vector3 value2, float amount) { return value1 + (value2 - value1) * amount; }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.X, -a.Y, -a.Z); }
@@ -115,16 +105,9 @@ namespace Microsoft.Xna.Framework
         public static Matrix CreateRotationY(float radians) { return From(N.Matrix4x4.CreateRotationY(radians)); }
         public static Matrix CreateRotationZ(float radians) { return From(N.Matrix4x4.CreateRotationZ(radians)); }
         public static Matrix CreateTranslation(Vector3 position) { return From(N.Matrix4x4.CreateTranslation(position.Num)); }
-        public static Matrix CreateTranslation(float x, float y, float z) { return From(N.Matrix4x4.CreateTranslation(x, y, z)); }
         public static Matrix CreateScale(float scale) { return From(N.Matrix4x4.CreateScale(scale)); }
-        public static Matrix CreateScale(float x, float y, float z) { return From(N.Matrix4x4.CreateScale(x, y, z)); }
-        public static Matrix CreateScale(Vector3 scales) { return From(N.Matrix4x4.CreateScale(scales.Num)); }
         public static Matrix Lerp(Matrix matrix1, Matrix matrix2, float amount) { return From(N.Matrix4x4.Lerp(matrix1.ToNumerics(), matrix2.ToNumerics(), amount)); }
         public static Matrix operator *(Matrix a, Matrix b) { return From(a.ToNumerics() * b.ToNumerics()); }
-        public static bool operator ==(Matrix a, Matrix b) { return a.ToNumerics() == b.ToNumerics(); }
-        public static bool operator !=(Matrix a, Matrix b) { return !(a == b); }
-        public override bool Equals(object obj) { return obj is Matrix && this == (Matrix)obj; }
-        public override int GetHashCode() { return ToNumerics().GetHashCode(); }
     }
 
     public struct BoundingSphere
@@ -151,16 +134,11 @@ namespace Microsoft.Xna.Framework.Graphics
         uint packed;
         public Color(byte r, byte g, byte b) : this(r, g, b, 255) { }
         public Color(byte r, byte g, byte b, byte a) { packed = ((uint)a << 24) | ((uint)r << 16) | ((uint)g << 8) | b; }
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-        public Color(float r, float g, float b, float a) : this(Unit(r), Unit(g), Unit(b), Unit(a)) { }
-        public Color(Color rgb, byte a) : this(rgb.R, rgb.G, rgb.B, a) { }
-        public Color(Color rgb, float a) : this(rgb.R, rgb.G, rgb.B, Unit(a)) { }
-        static byte Unit(float value) { return (byte)Math.Round(MathHelper.Clamp(value, 0f, 1f) * 255f); }
         public uint PackedValue { get { return packed; } set { packed = value; } }
-        public byte A { get { return (byte)(packed >> 24); } set { packed = (packed & 0x00FFFFFF) | ((uint)value << 24); } }
-        public byte R { get { return (byte)(packed >> 16); } set { packed = (packed & 0xFF00FFFF) | ((uint)value << 16); } }
-        public byte G { get { return (byte)(packed >> 8); } set { packed = (packed & 0xFFFF00FF) | ((uint)value << 8); } }
-        public byte B { get { return (byte)packed; } set { packed = (packed & 0xFFFFFF00) | value; } }
+        public byte A { get { return (byte)(packed >> 24); } }
+        public byte R { get { return (byte)(packed >> 16); } }
+        public byte G { get { return (byte)(packed >> 8); } }
+        public byte B { get { return (byte)packed; } }
         static Color Packed(uint value) { Color c = new Color(); c.packed = value; return c; }
         public static Color TransparentBlack { get { return Packed(0x00000000); } }
         public static Color Black { get { return Packed(0xFF000000); } }

@@ -44,9 +44,6 @@ namespace Microsoft.Xna.Framework.Media
         Texture2D frame = new Texture2D(Content.ContentManager.TextureSize, Content.ContentManager.TextureSize);
         public MediaState State { get { return MediaState.Stopped; } }
         public void Play(Video video) { }
-        public void Pause() { }
-        public void Resume() { }
-        public void Stop() { }
         public Texture2D GetTexture() { return frame; }
         public void Dispose() { }
     }

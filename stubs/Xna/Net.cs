@@ -54,14 +54,10 @@ namespace Microsoft.Xna.Framework.Net
     public class PacketWriter : BinaryWriter
     {
         public PacketWriter() : base(new MemoryStream()) { }
-        public int Length { get { return (int)BaseStream.Length; } }
     }
 
     public class PacketReader : BinaryReader
     {
         public PacketReader() : base(new MemoryStream()) { }
-        /// <summary>Stand-in hook (not XNA): reads the bytes a PacketWriter has written, as if received.</summary>
-        public PacketReader(PacketWriter writer) : base(new MemoryStream(((MemoryStream)writer.BaseStream).ToArray())) { }
-        public int Length { get { return (int)BaseStream.Length; } }
     }
 }
