@@ -95,24 +95,7 @@ namespace AvatarQuiz
             if (!IsRunning)
                 return;
             foreach (Object3D flake in flakes)
-            {
-                Matrix[] transforms = new Matrix[flake.Model.Bones.Count];
-                flake.Model.CopyAbsoluteBoneTransformsTo(transforms);
-                foreach (ModelMesh mesh in flake.Model.Meshes)
-                {
-                    foreach (BasicEffect effect in mesh.Effects)
-                    {
-                        effect.EnableDefaultLighting();
-                        effect.World = transforms[mesh.ParentBone.Index] *
-                            Matrix.CreateScale(flake.Scale) *
-                            Matrix.CreateRotationY(flake.Rotation) *
-                            Matrix.CreateTranslation(flake.Position);
-                        effect.View = view;
-                        effect.Projection = projection;
-                    }
-                    mesh.Draw();
-                }
-            }
+                flake.Draw(view, projection);
         }//function
         #endregion
     }//class

@@ -55,27 +55,7 @@ namespace AvatarQuiz
             spriteBatch.End();
 
             ScreenManager.SnowFlakes.Draw(gameTime, view, projection);
-            DrawModel(ScreenManager.QuestionMark);
-        }//function
-
-        void DrawModel(Object3D theObject)
-        {
-            Matrix[] transforms = new Matrix[theObject.Model.Bones.Count];
-            theObject.Model.CopyAbsoluteBoneTransformsTo(transforms);
-            foreach (ModelMesh mesh in theObject.Model.Meshes)
-            {
-                foreach (BasicEffect effect in mesh.Effects)
-                {
-                    effect.EnableDefaultLighting();
-                    effect.World = transforms[mesh.ParentBone.Index]
-                        * Matrix.CreateScale(theObject.Scale)
-                        * Matrix.CreateRotationY(theObject.Rotation)
-                        * Matrix.CreateTranslation(theObject.Position);
-                    effect.View = view;
-                    effect.Projection = projection;
-                }
-                mesh.Draw();
-            }
+            ScreenManager.QuestionMark.Draw(view, projection);
         }//function
     }//class
 }//namespace

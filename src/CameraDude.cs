@@ -37,24 +37,8 @@ namespace AvatarQuiz
         public void Draw(GameTime gameTime, Camera3D camera, float aspectRatio, bool blending)
         {
             Avatar.Draw(gameTime, blending);
-
-            Matrix[] transforms = new Matrix[Camera.Model.Bones.Count];
-            Camera.Model.CopyAbsoluteBoneTransformsTo(transforms);
-            foreach (ModelMesh mesh in Camera.Model.Meshes)
-            {
-                foreach (BasicEffect effect in mesh.Effects)
-                {
-                    effect.EnableDefaultLighting();
-                    effect.World = transforms[mesh.ParentBone.Index] *
-                        Matrix.CreateScale(Camera.Scale) *
-                        Matrix.CreateRotationY(Camera.Rotation) *
-                        Matrix.CreateTranslation(Camera.Position);
-                    effect.View = Matrix.CreateLookAt(camera.Position, camera.Target, camera.Up);
-                    effect.Projection = Matrix.CreatePerspectiveFieldOfView(
-                        MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 10000.0f);
-                }
-                mesh.Draw();
-            }
+            Camera.Draw(Matrix.CreateLookAt(camera.Position, camera.Target, camera.Up),
+                Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 10000.0f));
         }//function
     }//class
 }//namespace
