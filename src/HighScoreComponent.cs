@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Net;
@@ -117,46 +115,15 @@ namespace AvatarQuiz
 
         private void Load()
         {
-            try
-            {
-                using (StorageContainer container = storage.OpenContainer(titleName))
-                {
-                    string filename = Path.Combine(container.Path, fileName);
-
-                    if (File.Exists(filename))
-                    {
-                        using (FileStream stream = File.OpenRead(filename))
-                        {
-                            XmlSerializer serializer = new XmlSerializer(typeof(HighscoreLists));
-                            highscoreLists = (HighscoreLists)serializer.Deserialize(stream);
-                        }
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                System.Diagnostics.Trace.WriteLine(string.Format("Error Loading High Scores: {0}", e.Message));
-            }
+            HighscoreLists lists = FileControl.ReadSaved<HighscoreLists>(storage, titleName, fileName);
+            if (lists != null)
+                highscoreLists = lists;
             OnHighscoresChanged();
         }//function
 
         private void Save()
         {
-            try
-            {
-                using (StorageContainer container = storage.OpenContainer(titleName))
-                {
-                    using (FileStream stream = File.Create(Path.Combine(container.Path, fileName)))
-                    {
-                        XmlSerializer serializer = new XmlSerializer(typeof(HighscoreLists));
-                        serializer.Serialize(stream, highscoreLists);
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                System.Diagnostics.Trace.WriteLine(string.Format("Error Saving High Scores: {0}", e.Message));
-            }
+            FileControl.WriteSaved(storage, titleName, fileName, highscoreLists);
         }//function
 
         #endregion

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Storage;
 
 namespace AvatarQuiz
@@ -21,26 +18,9 @@ namespace AvatarQuiz
         /// </summary>
         public void ReadFile(string fileName, StorageDevice storage, string containerName)
         {
-            try
-            {
-                using (StorageContainer container = storage.OpenContainer(containerName))
-                {
-                    string filename = Path.Combine(container.Path, fileName);
-
-                    if (File.Exists(filename))
-                    {
-                        using (FileStream stream = File.OpenRead(filename))
-                        {
-                            XmlSerializer serializer = new XmlSerializer(typeof(List<Record>));
-                            Records = (List<Record>)serializer.Deserialize(stream);
-                        }
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                System.Diagnostics.Trace.WriteLine(string.Format("Error Reading Player Stats: {0}", e.Message));
-            }
+            List<Record> records = FileControl.ReadSaved<List<Record>>(storage, containerName, fileName);
+            if (records != null)
+                Records = records;
         }//function
 
         /// <summary>
@@ -48,23 +28,7 @@ namespace AvatarQuiz
         /// </summary>
         public void WriteFile(string fileName, StorageDevice storage, string containerName)
         {
-            try
-            {
-                using (StorageContainer container = storage.OpenContainer(containerName))
-                {
-                    string filename = Path.Combine(container.Path, fileName);
-
-                    using (FileStream stream = File.Create(filename))
-                    {
-                        XmlSerializer serializer = new XmlSerializer(typeof(List<Record>));
-                        serializer.Serialize(stream, Records);
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                System.Diagnostics.Trace.WriteLine(string.Format("Error Writing Player Stats: {0}", e.Message));
-            }
+            FileControl.WriteSaved(storage, containerName, fileName, Records);
         }//function
 
         #endregion

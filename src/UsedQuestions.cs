@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Storage;
 
 namespace AvatarQuiz
@@ -19,20 +16,7 @@ namespace AvatarQuiz
 
         public void Save(StorageDevice storage, string titleName)
         {
-            try
-            {
-                using (StorageContainer container = storage.OpenContainer(titleName))
-                {
-                    using (FileStream stream = File.Create(Path.Combine(container.Path, FILENAME)))
-                    {
-                        new XmlSerializer(typeof(List<int>)).Serialize(stream, QIDS);
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                System.Diagnostics.Trace.WriteLine(string.Format("Error Saving Used Questions: {0}", e.Message));
-            }
+            FileControl.WriteSaved(storage, titleName, FILENAME, QIDS);
         }//function
 
         /// <summary>
@@ -40,26 +24,7 @@ namespace AvatarQuiz
         /// </summary>
         public void Load(StorageDevice storage, string titleName)
         {
-            QIDS = new List<int>();
-            try
-            {
-                using (StorageContainer container = storage.OpenContainer(titleName))
-                {
-                    string filename = Path.Combine(container.Path, FILENAME);
-
-                    if (File.Exists(filename))
-                    {
-                        using (FileStream stream = File.OpenRead(filename))
-                        {
-                            QIDS = (List<int>)new XmlSerializer(typeof(List<int>)).Deserialize(stream);
-                        }
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                System.Diagnostics.Trace.WriteLine(string.Format("Error Loading Used Questions: {0}", e.Message));
-            }
+            QIDS = FileControl.ReadSaved<List<int>>(storage, titleName, FILENAME) ?? new List<int>();
         }//function
 
         #endregion
