@@ -566,6 +566,7 @@ namespace AvatarQuiz
             }
             ScreenManager.UsedQuestionIDS.Save(ScreenManager.HighScoreComponent.Storage, ScreenManager.HighScoreComponent.TitleName);
             ScreenManager.StopMediumApplause();
+            videoPlayer.Dispose();
             content.Unload();
         }
 
@@ -1560,19 +1561,19 @@ namespace AvatarQuiz
                             // counts if MarkAnswers finds the answer correct.
                             player.PotentialScore += (int)((100.0 / TIMERTIME) * timeLeft);
                         }
-                        if (input.IsNewButtonPress(Buttons.Y, playerIndex, out index))
+                        else if (input.IsNewButtonPress(Buttons.Y, playerIndex, out index))
                         {
                             player.CurrentAnswer = currentAnswer4;
                             ScreenManager.SoundBank.PlayCue("lock");
                             player.PotentialScore += (int)((100.0 / TIMERTIME) * timeLeft);
                         }
-                        if (input.IsNewButtonPress(Buttons.A, playerIndex, out index))
+                        else if (input.IsNewButtonPress(Buttons.A, playerIndex, out index))
                         {
                             player.CurrentAnswer = currentAnswer1;
                             ScreenManager.SoundBank.PlayCue("lock");
                             player.PotentialScore += (int)((100.0 / TIMERTIME) * timeLeft);
                         }
-                        if (input.IsNewButtonPress(Buttons.B, playerIndex, out index))
+                        else if (input.IsNewButtonPress(Buttons.B, playerIndex, out index))
                         {
                             player.CurrentAnswer = currentAnswer2;
                             ScreenManager.SoundBank.PlayCue("lock");
@@ -1633,8 +1634,8 @@ namespace AvatarQuiz
             }
             else
             {
-                // After the final audience shot, A first moves to the splash and a second A
-                // returns to the main menu.
+                // After the final audience shot, A moves to the splash and plays the closing cue.
+                // A second A returns to the main menu before the cue ends.
                 if (scoreScreenSet && playersShown && audienceShown)
                 {
                     if (currentCameraOn == CameraOn.BetweenQuestions)
@@ -1642,6 +1643,7 @@ namespace AvatarQuiz
                         if (input.IsNewButtonPress(Buttons.A, playerIndex, out index))
                         {
                             currentCameraOn = CameraOn.Splash;
+                            thankYouForPlaying.Play();
                         }
                     }
                     else if (currentCameraOn == CameraOn.Splash)
@@ -2050,7 +2052,7 @@ namespace AvatarQuiz
                 {
                     Matrix[] transforms = new Matrix[ScreenManager.PrezziePile2.Bones.Count];
                     ScreenManager.PrezziePile2.CopyAbsoluteBoneTransformsTo(transforms);
-                    DrawModel(transforms, ScreenManager.PrezziePile1, new Vector3(0,2,0), prezziePositionsA[i], 0.175f);
+                    DrawModel(transforms, ScreenManager.PrezziePile2, new Vector3(0,2,0), prezziePositionsA[i], 0.175f);
                 }
                 Matrix[] TreeTransforms = new Matrix[greenTree.Bones.Count];
                 greenTree.CopyAbsoluteBoneTransformsTo(TreeTransforms);
@@ -2163,12 +2165,14 @@ namespace AvatarQuiz
         }
 
         /// <summary>
-        /// Renders "current/total" into the 100×60 lectern texture. It uses the same swap and
-        /// restore of depth buffer and render target as RenderMainScreen.
+        /// Renders "current/total" into the 100×60 lectern texture, reusing one render target. It
+        /// uses the same swap and restore of depth buffer and render target as RenderMainScreen,
+        /// then releases its depth buffer.
         /// </summary>
         private void RenderLecternPanel(SpriteBatch spriteBatch)
         {
-            hostLecternRenderTarget = new RenderTarget2D(
+            if (hostLecternRenderTarget == null)
+                hostLecternRenderTarget = new RenderTarget2D(
                 ScreenManager.GraphicsDevice,
                 HOSTSCREENWIDTH,
                 HOSTSCREENHEIGHT,
@@ -2196,6 +2200,7 @@ namespace AvatarQuiz
             spriteBatch.End();
             ScreenManager.GraphicsDevice.DepthStencilBuffer = oldDepthBuffer;
             ScreenManager.GraphicsDevice.SetRenderTarget(0, null);
+            newDepthBuffer.Dispose();
             hTexture = hostLecternRenderTarget.GetTexture();
         }
         #endregion
@@ -2979,12 +2984,12 @@ namespace AvatarQuiz
                     {
                         correctAnswers = plr.NumCorrectAnswers + plrRecord.Correct;
                         incorrectAnswers = plr.NumIncorrectAnswers + plrRecord.Incorrect;
-                        averagePercent += (correctAnswers / (correctAnswers + incorrectAnswers));
+                        averagePercent += (correctAnswers / Math.Max(1f, correctAnswers + incorrectAnswers));
                     }
                 }
             }
             // The sum is divided by every gamertag taking part, including players with no saved
-            // record, who add nothing to the sum.
+            // record or no answers yet, who add nothing to the sum.
             averagePercent /= gamerTags.Count;
             averagePercent *= 100;
             // Clamped to 60–100. Players averaging 80% give 80 for the first AI, 75 for the second

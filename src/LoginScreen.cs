@@ -52,8 +52,8 @@ namespace AvatarQuiz
         public LoginScreen(int numQuestions)
         {
             this.numQuestions = numQuestions;
-            // These handlers are added in the constructor and never removed here, so they keep
-            // firing for this screen object after it leaves.
+            // These handlers are added in the constructor and removed in UnloadContent, when the
+            // screen leaves.
             SignedInGamer.SignedIn += new EventHandler<SignedInEventArgs>(SignedInGamer_SignedIn);
             SignedInGamer.SignedOut += new EventHandler<SignedOutEventArgs>(SignedInGamer_SignedOut);
 
@@ -169,6 +169,8 @@ namespace AvatarQuiz
         /// </summary>
         public override void UnloadContent()
         {
+            SignedInGamer.SignedIn -= new EventHandler<SignedInEventArgs>(SignedInGamer_SignedIn);
+            SignedInGamer.SignedOut -= new EventHandler<SignedOutEventArgs>(SignedInGamer_SignedOut);
             // Also releases the tick and cross models the cards loaded through this same manager.
             content.Unload();
         }// function
@@ -479,11 +481,10 @@ namespace AvatarQuiz
                         pos, Color.Yellow);
                     pos += new Vector2(0, font.MeasureString("X").Y);
                     // Percent correct is truncated toward zero, e.g. 7 correct of 9 gives 77.7,
-                    // shown as 77. With no answers yet, 0/0 in float gives NaN, and the cast to
-                    // int gives an undefined number.
+                    // shown as 77. With no answers yet it shows 0.
                     spriteBatch.DrawString(font, string.Format(Resources.PercentageCorrect,
                         ((int)(((float)currentPlayerStatRecord.Correct /
-                        ((float)currentPlayerStatRecord.Correct + (float)currentPlayerStatRecord.Incorrect)) * 100))
+                        Math.Max(1f, (float)currentPlayerStatRecord.Correct + (float)currentPlayerStatRecord.Incorrect)) * 100))
                         .ToString()), pos, Color.Yellow);
                     pos += new Vector2(0, font.MeasureString("X").Y);
                 }
@@ -562,9 +563,9 @@ namespace AvatarQuiz
                 if (pRecord != null)
                 {
                     // Each ready player adds their own percent correct, e.g. 80 and 50 add up to
-                    // 130. A player with no record adds nothing but still counts in the divisor
-                    // below.
-                    aiPace += ((float)pRecord.Correct / (float)(pRecord.Correct + pRecord.Incorrect)) * 100;
+                    // 130. A player with no record, or no answers yet, adds nothing but still
+                    // counts in the divisor below.
+                    aiPace += ((float)pRecord.Correct / Math.Max(1f, (float)(pRecord.Correct + pRecord.Incorrect))) * 100;
                 }
             }//foreach
             // Average over all ready players, e.g. 130 / 2 = 65. Then it is clamped to the range

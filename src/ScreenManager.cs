@@ -136,9 +136,8 @@ namespace AvatarQuiz
 
         float minVolume = 0f;
         /// <summary>
-        /// Target volume for the fade-in. While no fade is running, Update copies the current
-        /// MediaPlayer.Volume into it, so a volume set through SetMusicVolume becomes the target of
-        /// the next fade.
+        /// Target volume for the fade-in. SetMusicVolume sets it, and while no fade is running,
+        /// Update copies the current MediaPlayer.Volume into it.
         /// </summary>
         float maxVolume = 0f;
 
@@ -598,11 +597,13 @@ namespace AvatarQuiz
         }
 
         /// <summary>
-        /// Takes a percentage. For example, 20 becomes a MediaPlayer volume of 0.2.
+        /// Takes a percentage. For example, 20 becomes a MediaPlayer volume of 0.2, also the target
+        /// of the fade-in.
         /// </summary>
         public void SetMusicVolume(float musicVolume)
         {
             MediaPlayer.Volume = musicVolume / 100;
+            maxVolume = MediaPlayer.Volume;
         }
 
         /// <summary>
@@ -670,7 +671,7 @@ namespace AvatarQuiz
           {
             if (jingle.IsStopped)
             {
-              jingle = SoundBank.GetCue("jingle");
+              jingle = SoundBank.GetCue("kazoo");
               jingle.Play();
             }
           }
@@ -787,13 +788,17 @@ namespace AvatarQuiz
         }
 
         /// <summary>
-        /// Resumes the cue if StopMediumApplause paused it. Otherwise it starts the cue.
+        /// Resumes the cue if StopMediumApplause paused it. Otherwise it starts the cue, fetching a
+        /// fresh one once the last has stopped. A cue still playing is left alone.
         /// </summary>
         public void StartMediumApplause()
         {
           if (!mediumApplause.IsPaused)
           {
-            mediumApplause.Play();
+            if (mediumApplause.IsStopped)
+              mediumApplause = SoundBank.GetCue("mediumcrowd");
+            if (mediumApplause.IsPrepared)
+              mediumApplause.Play();
           }
           else
           {

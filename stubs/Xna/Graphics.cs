@@ -97,6 +97,7 @@ namespace Microsoft.Xna.Framework.Graphics
         }
         public MultiSampleType MultiSampleType { get; private set; }
         public int MultiSampleQuality { get; private set; }
+        public void Dispose() { }
     }
 
     /// <summary>Fixed width per character and fixed line height.</summary>

@@ -76,15 +76,26 @@ namespace AvatarQuiz.Tests
                 for (int q = 1; q <= 10; q++)
                 {
                     NextQuestion(h, lm, q);
+                    if (q == 1)
+                    {
+                        StandIn.Sounds.Clear();
+                        h.Press(Buttons.RightTrigger);
+                        h.Press(Buttons.RightTrigger);
+                        Assert.Equal(new[] { "kazoo", "kazoo" }, StandIn.Sounds);
+                    }
                     asked.Add(int.Parse(h.Screens.UsedQuestions.TheQuestions.Last().QuestionID));
                     int n = plan[q - 1], score = me.Score;
                     double left = 0;
                     if (n != 0)
                     {
                         h.Until(() => TimeLeft(lm) <= Math.Abs(n));
-                        StandIn.Press(PlayerIndex.One, ButtonFor(lm, n > 0));
+                        Buttons press = ButtonFor(lm, n > 0);
+                        if (n < 0)                          // two wrong answers in the same frame
+                            press |= AnswerButtons[Array.FindLastIndex(Answers(lm), a => a != Harness.Field<string>(lm, "correctAnswer"))];
+                        StandIn.Press(PlayerIndex.One, press);
                         h.Until(() => me.CurrentAnswer != "");
                         left = TimeLeft(lm);
+                        Assert.Equal((int)(100 / 14.0 * left), me.PotentialScore);   // locked once
                     }
                     h.Until(() => TimeLeft(lm) < 0);
                     foreach (AvatarDude a in ai) Assert.Contains(a.CurrentAnswer, Answers(lm));
@@ -97,8 +108,7 @@ namespace AvatarQuiz.Tests
                     Assert.Equal(expected, me.Score);
                 }
                 h.Until(() => h.Screen.Contains("to continue"), 120);
-                h.Press(Buttons.A);
-                h.Press(Buttons.A);
+                h.Press(Buttons.A);                         // the splash leaves once the closing cue ends
                 h.Until(() => h.Top<MainMenuScreen>() != null && h.Top<LocalMultiplayer>() == null);
 
                 Assert.Equal(new[] { 8, 2 }, new[] { me.NumCorrectAnswers, me.NumIncorrectAnswers });

@@ -3,6 +3,7 @@ using AvatarQuiz;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 
 namespace AvatarQuiz.Tests
@@ -12,7 +13,7 @@ namespace AvatarQuiz.Tests
         /// <summary>From the main menu to the quick game's lobby, pads One and Two signed in, pad One ready.</summary>
         static void ToLobby(Harness h, bool secondPad)
         {
-            h.ToMainMenu();
+            if (h.Top<MainMenuScreen>() == null) h.ToMainMenu();
             h.Press(Buttons.A);
             h.Until(() => h.Top<LoginScreen>() != null && h.Top<LoginScreen>().ScreenState == ScreenState.Active);
             h.Press(Buttons.A);
@@ -42,7 +43,17 @@ namespace AvatarQuiz.Tests
         {
             using (Harness h = new Harness())
             {
+                h.ToMainMenu();
+                PlayerStats stats = new PlayerStats();      // Player 1 has played without answering
+                stats.Records.Add(new Record { GamerTag = "Player 1" });
+                stats.WriteFile("playerstats.dat", h.Screens.HighScoreComponent.Storage, "AQCChristmas");
+                h.Press(Buttons.A);
+                Active<LoginScreen>(h);
+                LoginScreen left = h.Top<LoginScreen>();
+                h.Press(Buttons.B);                         // back to the menu: that lobby is gone
+                Active<MainMenuScreen>(h);
                 ToLobby(h, true);
+                Assert.Empty(Harness.Field<List<AvatarCard>>(left, "AvatarCards"));
                 Assert.DoesNotContain("Quick Game", h.Screen);   // the menu below is hidden
                 Assert.True(h.Top<LoginScreen>().IsReady("Player 1"));
                 Assert.False(h.Top<LoginScreen>().IsReady("Player 2"));
@@ -68,6 +79,7 @@ namespace AvatarQuiz.Tests
                 Assert.Equal(new List<string> { "Player 1" }, Harness.Field<List<string>>(game, "gamerTags"));
                 Assert.Equal(3, Harness.Field<int>(game, "numAI"));
                 Assert.Equal(10, Harness.Field<int>(game, "numQuestions"));   // Quick Game
+                Assert.Equal(60f, Harness.Field<float>(game, "aiLevel"));      // no answers yet: the lowest
                 Assert.Null(h.Top<LoginScreen>());
             }
         }
@@ -88,6 +100,13 @@ namespace AvatarQuiz.Tests
                 h.Press(Buttons.DPadRight);                 // sound effects 50 -> 60
                 h.Press(Buttons.DPadDown);
                 h.Press(Buttons.DPadLeft);                  // music 20 -> 10
+                float loudest = 0;                          // each song fades in up to the new volume
+                for (int i = 0; i < 180; i++)
+                {
+                    h.Tick(1);
+                    loudest = System.Math.Max(loudest, MediaPlayer.Volume);
+                }
+                Assert.InRange(loudest, 0.1f, 0.1011f);
                 Assert.Contains("Computer Players: Off", h.Screen);
                 h.Press(Buttons.B);
                 Active<MainMenuScreen>(h);
