@@ -120,7 +120,7 @@ namespace AvatarQuiz
             properties[(int)SessionProperty.SkillLevel] = (int)SkillLevel.Normal;
 
             // hscCorrect
-            hscCorrect = new HighScoreComponent(this, properties, "AQCChristmas");
+            hscCorrect = new HighScoreComponent(this, properties, ScreenManager.STORAGECONTAINER);
             Components.Add(hscCorrect);
             // The screen manager reads the component through this property, so it has to be set
             // before any screen asks for scores.

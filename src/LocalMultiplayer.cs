@@ -438,7 +438,7 @@ namespace AvatarQuiz
             ScreenManager.PlayerStats = new PlayerStats();
             // Lifetime stats are read before play so UpdateAI can combine them with this game's
             // answers.
-            ScreenManager.PlayerStats.ReadFile("playerstats.dat", ScreenManager.HighScoreComponent.Storage, "AQCChristmas");
+            ScreenManager.PlayerStats.ReadFile(ScreenManager.FILENAME, ScreenManager.HighScoreComponent.Storage, ScreenManager.STORAGECONTAINER);
 
             tickerTape.LoadContent(content);
 
@@ -555,7 +555,7 @@ namespace AvatarQuiz
                     }
                     break;
             }
-            ScreenManager.PlayerStats.WriteFile("playerstats.dat", ScreenManager.HighScoreComponent.Storage, "AQCChristmas");
+            ScreenManager.PlayerStats.WriteFile(ScreenManager.FILENAME, ScreenManager.HighScoreComponent.Storage, ScreenManager.STORAGECONTAINER);
             ScreenManager.PlayerStats.UpdateHighScores(ref ScreenManager.HighScoreComponent);
             // The used question IDs are rebuilt from the used list and saved, so the next session
             // can avoid repeats.

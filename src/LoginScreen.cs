@@ -133,7 +133,7 @@ namespace AvatarQuiz
             // time this screen's content loads.
             this.ScreenManager.PlayerStats = new PlayerStats();
 
-            this.ScreenManager.PlayerStats.ReadFile("playerstats.dat", ScreenManager.HighScoreComponent.Storage, "AQCChristmas");
+            this.ScreenManager.PlayerStats.ReadFile(ScreenManager.FILENAME, ScreenManager.HighScoreComponent.Storage, ScreenManager.STORAGECONTAINER);
 
             // Go through each gamer - Check for sign out and add there avatar card if needed
             foreach (SignedInGamer gamer in SignedInGamer.SignedInGamers)

@@ -98,7 +98,7 @@ namespace AvatarQuiz
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
         {
-            ScreenManager.GameSettings.Save(ScreenManager.HighScoreComponent.Storage, "AQCChristmas");
+            ScreenManager.GameSettings.Save(ScreenManager.HighScoreComponent.Storage, ScreenManager.STORAGECONTAINER);
             ExitScreen();
         }//function
 

@@ -27,11 +27,11 @@ namespace AvatarQuiz
             StorageDevice storage = ScreenManager.HighScoreComponent.Storage;
             if (storage != null && !ScreenManager.IsSettingsLoaded)
             {
-                ScreenManager.GameSettings.Load(storage, "AQCChristmas");
+                ScreenManager.GameSettings.Load(storage, ScreenManager.STORAGECONTAINER);
                 ScreenManager.SetMusicVolume(ScreenManager.GameSettings.MusicVolume);
                 ScreenManager.SetSFXVolume(ScreenManager.GameSettings.SFXVolume);
                 ScreenManager.ButtonConfig = new ButtonConfig(ScreenManager.GameSettings);
-                ScreenManager.UsedQuestionIDS.Load(storage, "AQCChristmas");
+                ScreenManager.UsedQuestionIDS.Load(storage, ScreenManager.STORAGECONTAINER);
                 ScreenManager.UsedQuestionIDS.MoveToUsed(ScreenManager);
                 ScreenManager.IsSettingsLoaded = true;
             }
