@@ -1473,7 +1473,7 @@ namespace AvatarQuiz
                     plr.StatusModel = questionMark;
                     // Next(5, 71) / 10 gives an answer delay of 0.5 to 7.0 seconds, measured from
                     // when the countdown starts.
-                    plr.AnswerIn = RandomBooks.Next(5, 71) / MAXAVATARLOADTIME;
+                    plr.AnswerIn = RandomBooks.Next(5, 71) / 10f;
                 }
                 showHost.SetNoBlendingAnimation(showHost.SetJusChillinAnimation());
             }
@@ -3021,7 +3021,7 @@ namespace AvatarQuiz
                     ScreenManager.SoundBank.PlayCue("lock");
                     // Gives 0, 10, 20 … 100. The answer is correct when the roll is at or below
                     // AILevel. With AILevel 75, rolls 0–70 succeed, which is 8 of 11 outcomes.
-                    float rand = random.Next(11) * MAXAVATARLOADTIME;
+                    float rand = random.Next(11) * 10f;
                     if (rand <= plr.AILevel)
                     {
                         plr.CurrentAnswer = correctAnswer;
