@@ -1398,29 +1398,29 @@ namespace AvatarQuiz
             if (currentQuestionNumber <= numQuestions)
             {
                 // Initializes the instance of the Random class, using the default seed
-                Random RandomBooks = new Random();
-                int QuestionNum;
-                Question NewQuestion;
+                Random questionRandom = new Random();
+                int questionNum;
+                Question newQuestion;
                 switch (ScreenManager.SelectedRegion)
                 {
                     case Region.US:
                         // Initializes a range of numbers within the range
-                        QuestionNum = RandomBooks.Next(ScreenManager.USQuestions.TheQuestions.Count);
-                        NewQuestion = ScreenManager.USQuestions.TheQuestions[QuestionNum];
+                        questionNum = questionRandom.Next(ScreenManager.USQuestions.TheQuestions.Count);
+                        newQuestion = ScreenManager.USQuestions.TheQuestions[questionNum];
                         break;
                     case Region.EU:
-                        QuestionNum = RandomBooks.Next(ScreenManager.EUQuestions.TheQuestions.Count);
-                        NewQuestion = ScreenManager.EUQuestions.TheQuestions[QuestionNum];
+                        questionNum = questionRandom.Next(ScreenManager.EUQuestions.TheQuestions.Count);
+                        newQuestion = ScreenManager.EUQuestions.TheQuestions[questionNum];
                         break;
                     default:
-                        QuestionNum = RandomBooks.Next(ScreenManager.Questions.TheQuestions.Count);
-                        NewQuestion = ScreenManager.Questions.TheQuestions[QuestionNum];
+                        questionNum = questionRandom.Next(ScreenManager.Questions.TheQuestions.Count);
+                        newQuestion = ScreenManager.Questions.TheQuestions[questionNum];
                         break;
                 }
 
-                currentQuestion = NewQuestion.TheQuestion;
+                currentQuestion = newQuestion.TheQuestion;
 
-                List<Answer> answers = ScreenManager.Answers.GetAnswers(NewQuestion.QuestionID);
+                List<Answer> answers = ScreenManager.Answers.GetAnswers(newQuestion.QuestionID);
 
                 // Answers 1 to 4 map to buttons A, B, X and Y in that order. This mapping is used
                 // everywhere answers are shown, chosen or marked.
@@ -1437,18 +1437,18 @@ namespace AvatarQuiz
                         correctAnswer = answers[x].TheAnswer;
                 }
 
-                ScreenManager.UsedQuestions.TheQuestions.Add(NewQuestion);
+                ScreenManager.UsedQuestions.TheQuestions.Add(newQuestion);
 
                 switch (ScreenManager.SelectedRegion)
                 {
                     case Region.US:
-                        ScreenManager.USQuestions.TheQuestions.RemoveAt(QuestionNum);
+                        ScreenManager.USQuestions.TheQuestions.RemoveAt(questionNum);
                         break;
                     case Region.EU:
-                        ScreenManager.EUQuestions.TheQuestions.RemoveAt(QuestionNum);
+                        ScreenManager.EUQuestions.TheQuestions.RemoveAt(questionNum);
                         break;
                     default:
-                        ScreenManager.Questions.TheQuestions.RemoveAt(QuestionNum);
+                        ScreenManager.Questions.TheQuestions.RemoveAt(questionNum);
                         break;
                 }
 
@@ -1473,7 +1473,7 @@ namespace AvatarQuiz
                     plr.StatusModel = questionMark;
                     // Next(5, 71) / 10 gives an answer delay of 0.5 to 7.0 seconds, measured from
                     // when the countdown starts.
-                    plr.AnswerIn = RandomBooks.Next(5, 71) / 10f;
+                    plr.AnswerIn = questionRandom.Next(5, 71) / 10f;
                 }
                 showHost.SetNoBlendingAnimation(showHost.SetJusChillinAnimation());
             }
