@@ -1053,19 +1053,11 @@ namespace AvatarQuiz
                         if (!scoresShown)
                         {
                             targetCamera = screenCamera;
-                            int leader = 0;
                             foreach (SignedInGamer gamer in Gamer.SignedInGamers)
                             {
                                 if (IsTakingPart(gamer.Gamertag))
                                 {
                                     AvatarDude player = gamer.Tag as AvatarDude;
-                                    GamerStruct temp = new GamerStruct();
-                                    temp.gamer = gamer.Gamertag;
-                                    temp.score = player.Score;
-                                    temp.position = 0;
-                                    if (leader == 0 || leader < player.Score)
-                                        leader = player.Score;
-
                                     if (!scoringSorted)
                                     {
                                         score box = new score();
@@ -1078,13 +1070,6 @@ namespace AvatarQuiz
                             }
                             foreach (AvatarDude plr in aiPlayers)
                             {
-                                GamerStruct temp = new GamerStruct();
-                                temp.gamer = plr.GamerTag;
-                                temp.score = plr.Score;
-                                temp.position = 0;
-                                if (leader == 0 || leader < plr.Score)
-                                    leader = plr.Score;
-
                                 if (!scoringSorted)
                                 {
                                     score box = new score();
@@ -1099,28 +1084,28 @@ namespace AvatarQuiz
                             // players. With all scores at zero the original order stays.
                             if (!scoringSorted)
                             {
-                                List<score> temp = playerScores;
+                                List<score> unsorted = playerScores;
                                 playerScores = new List<score>();
                                 while (!scoringSorted)
                                 {
                                     int leadingPlayer = 0;
                                     int highscore = 0;
-                                    for (int i = 0; i < temp.Count; i++)
+                                    for (int i = 0; i < unsorted.Count; i++)
                                     {
-                                        if (highscore < temp[i].Score)
+                                        if (highscore < unsorted[i].Score)
                                         {
-                                            highscore = temp[i].Score;
+                                            highscore = unsorted[i].Score;
                                             leadingPlayer = i;
                                         }
                                     }
                                     score box = new score();
-                                    box.GamerTag = temp[leadingPlayer].GamerTag;
-                                    box.Score = temp[leadingPlayer].Score;
-                                    box.Correct = temp[leadingPlayer].Correct;
+                                    box.GamerTag = unsorted[leadingPlayer].GamerTag;
+                                    box.Score = unsorted[leadingPlayer].Score;
+                                    box.Correct = unsorted[leadingPlayer].Correct;
                                     playerScores.Add(box);
 
-                                    temp.RemoveAt(leadingPlayer);
-                                    if (temp.Count == 0)
+                                    unsorted.RemoveAt(leadingPlayer);
+                                    if (unsorted.Count == 0)
                                         scoringSorted = true;
                                 }
                             }
@@ -1703,7 +1688,7 @@ namespace AvatarQuiz
                 {
                     Matrix[] transforms = new Matrix[ScreenManager.PrezziePile1.Bones.Count];
                     ScreenManager.PrezziePile1.CopyAbsoluteBoneTransformsTo(transforms);
-                    DrawModel(transforms, ScreenManager.PrezziePile1, new Vector3(0,float.Parse(((i+1).ToString())),0), prezziePositionsC[i], 0.175f);
+                    DrawModel(transforms, ScreenManager.PrezziePile1, new Vector3(0, i + 1, 0), prezziePositionsC[i], 0.175f);
                 }
 
 
@@ -1864,18 +1849,18 @@ namespace AvatarQuiz
                 {
                     if (!gameOver)
                     {
-                        Texture2D temp = mainScreenAdTexture;
+                        Texture2D screenTexture;
                         if (!sponsorPlayed)
-                            temp = mainScreenTexture;
+                            screenTexture = mainScreenTexture;
                         else
-                            temp = mainScreenAdTexture;
+                            screenTexture = mainScreenAdTexture;
                         foreach (ModelMesh mesh in studioModel.Meshes)
                         {
                             foreach (BasicEffect currentEffect in mesh.Effects)
                             {
                                 if (currentEffect.Texture.Width == MAINSCREENWIDTH && currentEffect.Texture.Height == MAINSCREENHEIGHT)
                                 {
-                                    currentEffect.Texture = temp;
+                                    currentEffect.Texture = screenTexture;
                                 }
                             }
                         }
@@ -2157,7 +2142,7 @@ namespace AvatarQuiz
             spriteBatch.Draw(ScreenManager.Star,
                 new Rectangle((int)(position.X - ScreenManager.Star.Width / scale),
                 (int)(position.Y + calibri40.MeasureString("X").Y / 2 - ScreenManager.Star.Height / scale / 2),
-                (int)(ScreenManager.Star.Width / scale), (int)(ScreenManager.Star.Height / scale)), Color.White);
+                ScreenManager.Star.Width / scale, ScreenManager.Star.Height / scale), Color.White);
             spriteBatch.End();
             ScreenManager.GraphicsDevice.DepthStencilBuffer = oldDepthBuffer;
             ScreenManager.GraphicsDevice.SetRenderTarget(0, null);
@@ -2970,7 +2955,6 @@ namespace AvatarQuiz
         private void UpdateAI()
         {
             float averagePercent = 0;
-            Record plrRecord = new Record();
             foreach (SignedInGamer gmr in Gamer.SignedInGamers)
             {
                 if (IsTakingPart(gmr.Gamertag))
@@ -2978,8 +2962,7 @@ namespace AvatarQuiz
                     AvatarDude plr = gmr.Tag as AvatarDude;
                     float correctAnswers = 0;
                     float incorrectAnswers = 0;
-                    plrRecord = new Record();
-                    plrRecord = ScreenManager.GetPlayerStats(gmr.Gamertag);
+                    Record plrRecord = ScreenManager.GetPlayerStats(gmr.Gamertag);
                     if (plrRecord != null)
                     {
                         correctAnswers = plr.NumCorrectAnswers + plrRecord.Correct;

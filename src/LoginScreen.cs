@@ -199,7 +199,7 @@ namespace AvatarQuiz
                     }
                     else
                     {
-                        AvatarAnimationPreset preset = AvatarAnimationPreset.StayStill;
+                        AvatarAnimationPreset preset;
                         if (aCard.AvatarDescription.BodyType == AvatarBodyType.Male)
                             preset = AvatarAnimationPreset.StayStill;
                         else
@@ -511,7 +511,7 @@ namespace AvatarQuiz
             }
             foreach (int playerSlot in NotSignedInIndexes())
             {
-                Vector2 pos = playerPosition[(int)playerSlot];
+                Vector2 pos = playerPosition[playerSlot];
                 // Empty seats show the join prompt 192 pixels right of the panel corner.
                 pos.X += 192;
                 
@@ -605,8 +605,7 @@ namespace AvatarQuiz
         /// </summary>
         public List<int> NotSignedInIndexes()
         {
-            List<int> signedIndexes = new List<int>();
-            signedIndexes = SignedInIndexes();
+            List<int> signedIndexes = SignedInIndexes();
 
             List<int> notSignedIndexes = new List<int>();
             notSignedIndexes.Add(0);
