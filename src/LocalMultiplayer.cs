@@ -450,30 +450,33 @@ namespace AvatarQuiz
                 case Region.US:
                     if(ScreenManager.USQuestions.TheQuestions.Count<50)
                     {
-                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i--, i++)
+                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i++)
                         {
                             ScreenManager.USQuestions.TheQuestions.Add(ScreenManager.UsedQuestions.TheQuestions[i]);
                             ScreenManager.UsedQuestions.TheQuestions.RemoveAt(i);
+                            i--;
                         }
                     }
                     break;
                 case Region.EU:
                     if(ScreenManager.EUQuestions.TheQuestions.Count<50)
                     {
-                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i--, i++)
+                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i++)
                         {
                             ScreenManager.EUQuestions.TheQuestions.Add(ScreenManager.UsedQuestions.TheQuestions[i]);
                             ScreenManager.UsedQuestions.TheQuestions.RemoveAt(i);
+                            i--;
                         }
                     }
                     break;
                 default:
                     if (ScreenManager.Questions.TheQuestions.Count < 50)
                     {
-                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i--, i++)
+                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i++)
                         {
                             ScreenManager.Questions.TheQuestions.Add(ScreenManager.UsedQuestions.TheQuestions[i]);
                             ScreenManager.UsedQuestions.TheQuestions.RemoveAt(i);
+                            i--;
                         }
                     }
                     break;
@@ -527,30 +530,33 @@ namespace AvatarQuiz
                 case Region.US:
                     if (ScreenManager.USQuestions.TheQuestions.Count < 50)
                     {
-                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i--, i++)
+                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i++)
                         {
                             ScreenManager.USQuestions.TheQuestions.Add(ScreenManager.UsedQuestions.TheQuestions[i]);
                             ScreenManager.UsedQuestions.TheQuestions.RemoveAt(i);
+                            i--;
                         }
                     }
                     break;
                 case Region.EU:
                     if (ScreenManager.EUQuestions.TheQuestions.Count < 50)
                     {
-                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i--, i++)
+                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i++)
                         {
                             ScreenManager.EUQuestions.TheQuestions.Add(ScreenManager.UsedQuestions.TheQuestions[i]);
                             ScreenManager.UsedQuestions.TheQuestions.RemoveAt(i);
+                            i--;
                         }
                     }
                     break;
                 default:
                     if (ScreenManager.Questions.TheQuestions.Count < 50)
                     {
-                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i--, i++)
+                        for (int i = 0; i < ScreenManager.UsedQuestions.TheQuestions.Count; i++)
                         {
                             ScreenManager.Questions.TheQuestions.Add(ScreenManager.UsedQuestions.TheQuestions[i]);
                             ScreenManager.UsedQuestions.TheQuestions.RemoveAt(i);
+                            i--;
                         }
                     }
                     break;
