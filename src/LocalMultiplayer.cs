@@ -211,7 +211,7 @@ namespace AvatarQuiz
         List<Vector3> prezziePositionsA = new List<Vector3>();
         List<Vector3> prezziePositionsC = new List<Vector3>();
 
-        Texture2D tempTex, tempTex1, tempTex2, tempTex3;
+        Texture2D redTex, blueTex, whiteTex, yellowTex;
 
         RenderTarget2D scoreRenderTarget;
         RenderTarget2D hostLecternRenderTarget;
@@ -397,10 +397,10 @@ namespace AvatarQuiz
             calibri22 = content.Load<SpriteFont>(@"Assets\fonts\calibri22");
             calibri10 = content.Load<SpriteFont>(@"Assets\fonts\calibri10");
 
-            tempTex = content.Load<Texture2D>(@"Assets\3DModels\textures\redTex");
-            tempTex1 = content.Load<Texture2D>(@"Assets\3DModels\textures\blueTex");
-            tempTex2 = content.Load<Texture2D>(@"Assets\3DModels\textures\whiteTex");
-            tempTex3 = content.Load<Texture2D>(@"Assets\3DModels\textures\yellowTex");
+            redTex = content.Load<Texture2D>(@"Assets\3DModels\textures\redTex");
+            blueTex = content.Load<Texture2D>(@"Assets\3DModels\textures\blueTex");
+            whiteTex = content.Load<Texture2D>(@"Assets\3DModels\textures\whiteTex");
+            yellowTex = content.Load<Texture2D>(@"Assets\3DModels\textures\yellowTex");
 
             splash = content.Load<Texture2D>(@"Assets\backgrounds\AQC_Orig_splash");
             splash1 = content.Load<Texture2D>(@"Assets\backgrounds\AQC_Orig_splash");
