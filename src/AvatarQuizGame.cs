@@ -151,10 +151,10 @@ namespace AvatarQuiz
         private int CalculatePercent(string stats)
         {
             string[] values = stats.Split(new char[] { ',' });
-            float num1 = float.Parse(values[0]);
-            float num2 = float.Parse(values[1]);
-            float total = num1 + num2;
-            return (int)((num1 / total) * 100);
+            float correct = float.Parse(values[0]);
+            float incorrect = float.Parse(values[1]);
+            float total = correct + incorrect;
+            return (int)((correct / total) * 100);
         }
 
         /// <summary>
@@ -173,7 +173,6 @@ namespace AvatarQuiz
             // Fills at most SCORESTODISPLAY entries and returns how many are valid, so only
             // indexes below numScores are read; the rest of the array stays null.
             int numScores = hscCorrect.HighscoreLists.GetHighscores(scores);
-            strFormat = "";
             for (int i = 0; i < numScores; i++)
             {
                 // Each entry's Message is read as the "correct,other" counts that CalculatePercent
@@ -188,7 +187,6 @@ namespace AvatarQuiz
             // A fresh array is used so no global entry can leak into the local list.
             scores = new Highscore[SCORESTODISPLAY];
             numScores = hscCorrect.HighscoreLists.GetLocalHighscores(scores);
-            strFormat = "";
             for (int i = 0; i < numScores; i++)
             {
                 strFormat += String.Format("{0}. {1} - {2} ({3}% Correct)\n", i + 1, scores[i].Gamer, scores[i].Score, CalculatePercent(scores[i].Message));
