@@ -327,7 +327,7 @@ namespace AvatarQuiz
         /// <summary>
         /// Exposes the base screen's activity flag; Update only runs gameplay while this is true.
         /// </summary>
-        bool IsActive => base.IsActive;
+        bool IsActive { get { return base.IsActive; } }
 
 
         /// <summary>
